@@ -113,7 +113,7 @@ namespace CephesMathLibrary
 				try
 				{
 					var assembly = Assembly.LoadFile (MathLibrary);
-					_manager = assembly.GetType ("CephesMathLibrary.Manager");
+					_manager = assembly.GetType ("CephesMathLibrary.MathManager");
 					_manager.InvokeMember ("Initialize", BindingFlags.Static | BindingFlags.Public | BindingFlags.InvokeMethod, null, null, null);
 					FieldInfo fieldTerms = _manager.GetField ("TermInfos", BindingFlags.Static | BindingFlags.Public | BindingFlags.GetField);
 					if (fieldTerms != null)

@@ -8,9 +8,9 @@ namespace CephesMathLibrary
         unsafe public sbyte* lpstrName;
         unsafe public sbyte* lpstrParameters;
         unsafe public sbyte* lpstrDescription;
+        unsafe public void* lpfnMyCFunction;
         public uint returnType;
         public uint nArgs;
-        public uint[] argType;
         unsafe public FunctionInfo(tagFUNCTIONINFO* pFuncInfo)
         {
             lpstrName = pFuncInfo->lpstrName;

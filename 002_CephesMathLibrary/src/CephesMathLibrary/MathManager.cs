@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using SMath.Controls;
 using SMath.Math;
 using SMath.Math.Numeric;
-using SMath.Math.Symbolic;
 using SMath.Manager;
 
 namespace CephesMathLibrary
@@ -54,17 +52,17 @@ namespace CephesMathLibrary
         }
 
         /// <summary>
-        /// Builds the argument list from the caller's tagFUNCTIONINFO; ArgumentCount entries of
-        /// Arguments are read, so the pointer and that array must stay valid for the whole call.
+        /// Builds the argument list from the caller's tagFUNCTIONINFO; nArgs entries of
+        /// argType are read, so the pointer and that array must stay valid for the whole call.
         /// </summary>
         public static unsafe void CreateUserFunction(tagFUNCTIONINFO* pFunctionInfo)
         {
-            ArgumentInfo[] args = new ArgumentInfo[pFunctionInfo->ArgumentCount];
-            for (int i = 0; i < pFunctionInfo->ArgumentCount; ++i)
+            ArgumentInfo[] args = new ArgumentInfo[pFunctionInfo->nArgs];
+            for (int i = 0; i < pFunctionInfo->nArgs; ++i)
             {
                 // Only kinds 1, 2, 8 and 13 are accepted; any other value throws before anything
                 // is added, so FuncInfos and TermInfos stay unchanged for that function.
-                switch ((int)pFunctionInfo->Arguments[i])
+                switch ((int)pFunctionInfo->argType[i])
                 {
                     case 1:
                         args[i] = new ArgumentInfo(ArgumentSections.Expression);
@@ -90,11 +88,11 @@ namespace CephesMathLibrary
             {
                 // An empty help string gives "[...] " followed by the syntax; otherwise help "abc"
                 // and syntax "f(x)" give "[ abc ] f(x)".
-                description = Module1.strlen((int)pFunctionInfo->pszHelp) > 0
-                    ? string.Concat("[ ", new string(pFunctionInfo->pszHelp), " ] ") + new string(pFunctionInfo->pszSyntax)
-                    : "[...] " + new string(pFunctionInfo->pszSyntax);
+                description = Module1.strlen(pFunctionInfo->lpstrDescription) > 0
+                    ? string.Concat("[ ", new string(pFunctionInfo->lpstrDescription), " ] ") + new string(pFunctionInfo->lpstrParameters)
+                    : "[...] " + new string(pFunctionInfo->lpstrParameters);
             }
-            TermInfos.Add(new TermInfo(new string(pFunctionInfo->pszName), TermType.Function, description, FunctionSections.User, true, args));
+            TermInfos.Add(new TermInfo(new string(pFunctionInfo->lpstrName), TermType.Function, description, FunctionSections.User, true, args));
         }
 
         public static unsafe bool CreateUserErrorMessageTable(uint nMessages, sbyte** ppszMessages)
