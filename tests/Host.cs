@@ -38,10 +38,14 @@ static class Host
 
 	public static double Real(string name, params double[] args) => Eval(name, args.Select(a => new TNumber(a, 0.0)).ToArray()).Re;
 
+	/// <summary> Arguments given as pairs of real and imaginary parts. </summary>
+	public static TNumber Complex(string name, params double[] pairs) => Eval(name, Enumerable.Range(0, pairs.Length / 2).Select(k => new TNumber(pairs[2 * k], pairs[2 * k + 1])).ToArray());
+
 	public static string Error(string name, params double[] args) => Assert.Throws<Exception>(() => Real(name, args)).Message;
 
+	/// <summary> Relative closeness; an expected zero must be met exactly. </summary>
 	public static void Near(double expected, double actual, double tolerance = 1e-13)
 	{
-		Assert.True(Math.Abs(actual - expected) <= tolerance * Math.Max(1.0, Math.Abs(expected)), $"expected {expected:R}, got {actual:R}");
+		Assert.True(Math.Abs(actual - expected) <= tolerance * Math.Abs(expected), $"expected {expected:R}, got {actual:R}");
 	}
 }
