@@ -46,6 +46,8 @@ public class PluginTests
 	[Fact]
 	public void DisposeRemovesTheLog()
 	{
+		Assert.Throws<Exception>(() => Real("sfact", -1.0));
+		Assert.True(File.Exists(LogPath));
 		Loaded.Dispose();
 		Assert.False(File.Exists(LogPath));
 	}
