@@ -20,6 +20,25 @@ public class PluginTests
 	}
 
 	[Fact]
+	public void InitializeLoadsFromAFolderWhosePathHoldsAHash()
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "C# plug-in " + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		foreach (string name in new[] { "CephesMathLibrary.dll", "mathlib64.dll" })
+			File.Copy(Path.Combine(AppContext.BaseDirectory, name), Path.Combine(folder, name));
+		var context = new System.Runtime.Loader.AssemblyLoadContext(folder);
+		Type plugin = context.LoadFromAssemblyPath(Path.Combine(folder, "CephesMathLibrary.dll")).GetType("CephesMathLibrary.Plugin");
+		object instance = Activator.CreateInstance(plugin);
+		plugin.GetMethod("Initialize").Invoke(instance, null);
+		Assert.Equal(32, ((TermInfo[])plugin.GetMethod("GetTermsHandled").Invoke(instance, new object[] { null })).Length);
+		Assert.Contains("Successfully. 32 function(s) loaded.", File.ReadAllText(Path.Combine(folder, "CephesMathLibrary.log")));
+		Type manager = AppDomain.CurrentDomain.GetAssemblies().Single(a => a.Location == Path.Combine(folder, "mathlib64.dll")).GetType("CephesMathLibrary.MathManager");
+		manager.GetMethod("LogInfo").Invoke(null, new object[] { "[probe]" });
+		Assert.True(File.Exists(Path.Combine(folder, "userefi\\efi.txt")));
+		Directory.Delete(folder, true);
+	}
+
+	[Fact]
 	public void GetTermsHandledListsTheFunctions()
 	{
 		TermInfo[] terms = Loaded.GetTermsHandled(new SessionProfile());

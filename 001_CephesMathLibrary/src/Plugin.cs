@@ -24,9 +24,9 @@ namespace CephesMathLibrary
 
 		internal static Assembly ExecAssembly { get { return Assembly.GetExecutingAssembly (); } }
 
-		internal static string AssemblyDirectory { get { return Path.GetDirectoryName (new Uri (ExecAssembly.CodeBase).LocalPath); } }
+		internal static string AssemblyDirectory { get { return Path.GetDirectoryName (ExecAssembly.Location); } }
 
-		internal static string AssemblyFileName { get { return Path.GetFileName (new Uri (ExecAssembly.CodeBase).LocalPath); } }
+		internal static string AssemblyFileName { get { return Path.GetFileName (ExecAssembly.Location); } }
 
 		internal static string LogFile { get { return Path.Combine (AssemblyDirectory, Path.GetFileNameWithoutExtension (AssemblyFileName) + ".log"); } }
 

@@ -22,7 +22,7 @@ namespace CephesMathLibrary
         {
             get
             {
-                return new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath;
+                return System.Reflection.Assembly.GetExecutingAssembly().Location;
             }
         }
 
