@@ -30,7 +30,7 @@ namespace CephesMathLibrary
 
 		internal static string LogFile { get { return Path.Combine (AssemblyDirectory, Path.GetFileNameWithoutExtension (AssemblyFileName) + ".log"); } }
 
-		internal static string AssemblyTitle { get{ return (ExecAssembly.GetCustomAttributes (false).OfType<AssemblyTitleAttribute> ().FirstOrDefault () ?? null)?.Title ?? Path.GetFileNameWithoutExtension (AssemblyFileName); } }
+		internal static string AssemblyTitle { get{ return ExecAssembly.GetCustomAttributes (false).OfType<AssemblyTitleAttribute> ().FirstOrDefault ()?.Title ?? Path.GetFileNameWithoutExtension (AssemblyFileName); } }
 
 		static void Log (string text)
 		{

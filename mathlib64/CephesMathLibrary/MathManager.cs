@@ -62,7 +62,7 @@ namespace CephesMathLibrary
             {
                 // Only kinds 1, 2, 8 and 13 are accepted; any other value throws before anything
                 // is added, so FuncInfos and TermInfos stay unchanged for that function.
-                switch ((int)pFunctionInfo->argType[i])
+                switch (pFunctionInfo->argType[i])
                 {
                     case 1:
                         args[i] = new ArgumentInfo(ArgumentSections.Expression);
@@ -110,8 +110,7 @@ namespace CephesMathLibrary
         {
             // calloc zeroes the block, so the caller gets uBytes zero bytes; the result may be
             // null when allocation fails.
-            sbyte* mem = (sbyte*)Module1.calloc(1u, uBytes);
-            return mem;
+            return (sbyte*)Module1.calloc(1u, uBytes);
         }
 
         public static unsafe void MathcadFree(sbyte* ptr)
